@@ -1,0 +1,10 @@
+namespace NativeDialogModes {
+	
+	/// <summary>
+	/// Share dialog display modes.
+	/// </summary>
+	public enum eModes {
+		WEBVIEW_DIALOG_MODE = 0,
+		FAST_APP_SWITCH_SHARE_DIALOG = 1,
+	}
+}
