@@ -61,14 +61,14 @@ public static class Host {
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string command = words.Length > 0 ? words[0] : "";
-		if (command == "click" && words.Length == 3) {
-			GUI.click = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
+		if (command == "click" && words.Length == 3 && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y)) {
+			GUI.click = new Vector2(x, y);
 			Frame();
 		} else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key)) {
 			Input.held = key;
 			Frame();
-		} else if (command == "wait" && words.Length == 2) {
-			for (int n = (int)Math.Ceiling(float.Parse(words[1]) / frameTime); n > 0 && !Application.quit; n--)
+		} else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)) {
+			for (int n = (int)Math.Ceiling(seconds / frameTime); n > 0 && !Application.quit; n--)
 				Frame();
 		} else if (command == "hit" && words.Length == 2 && bird != null) {
 			GameObject obstacle = new GameObject(words[1]) { tag = words[1] };
