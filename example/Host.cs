@@ -47,7 +47,7 @@ public static class Host {
 			hurdle.transform.position = new Vector3(-1, 0, 0);
 			new GameObject("Pipes").AddComponent<pipes>();
 		}
-		foreach (MonoBehaviour script in GameObject.scene.SelectMany(o => o.components).OfType<MonoBehaviour>())
+		foreach (MonoBehaviour script in Scripts(GameObject.scene))
 			foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 				if (field.FieldType == typeof(GUIStyle)) field.SetValue(script, new GUIStyle());
 				if (typeof(Texture).IsAssignableFrom(field.FieldType)) field.SetValue(script, new Texture2D { name = field.Name });
@@ -104,9 +104,15 @@ public static class Host {
 	/// <summary>Calls the message, a private method found by name, on every script of the objects.</summary>
 	static void Send(IEnumerable<GameObject> objects, string message, params object[] arguments)
 	{
-		foreach (MonoBehaviour script in objects.ToList().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+		foreach (MonoBehaviour script in Scripts(objects))
 			script.GetType().GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 				?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+	}
+
+	/// <summary>The scripts of the objects, taken before any message can add an object.</summary>
+	static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects)
+	{
+		return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 	}
 
 	/// <summary>The last frame as lines: the level, the volume, the GUI texts, the bird and each GUI call.</summary>
