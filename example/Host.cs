@@ -67,6 +67,8 @@ public static class Host {
 		} else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key)) {
 			Input.held = key;
 			Frame();
+			Input.released = key;
+			if (!Application.quit) Frame();
 		} else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)) {
 			for (int n = (int)Math.Ceiling(seconds / frameTime); n > 0 && !Application.quit; n--)
 				Frame();
@@ -89,12 +91,13 @@ public static class Host {
 		Time.time = ++frames * frameTime;
 		Send(GameObject.scene, "FixedUpdate");
 		Send(GameObject.scene, "Update");
-		// A click or a key gets an OnGUI pass of its own, then the repaint pass draws what is shown.
-		if (GUI.click != null || Input.held != null) Send(GameObject.scene, "OnGUI");
+		// A click or a key gets an OnGUI pass of its own, then the repaint pass draws what is shown;
+		// the key stays held or let go for both passes.
+		if (GUI.click != null || Input.held != null || Input.released != null) Send(GameObject.scene, "OnGUI");
 		GUI.click = null;
-		Input.held = null;
 		GUI.drawn.Clear();
 		Send(GameObject.scene, "OnGUI");
+		Input.held = Input.released = null;
 		if (Application.levelAsked is int level) {
 			Application.levelAsked = null;
 			Load(level);

@@ -200,8 +200,8 @@ public class menu : MonoBehaviour {
 				checkLevelUnlockable("SPACE_LEVEL");
 			}
 			GUI.DrawTexture(new Rect(0,(9*Screen.height)/ 11, Screen.width, 2*(Screen.height)/ 11),Space_Image);
-			// GetKey stays true while the key is held, so this reset repeats on every pass.
-			if(Input.GetKey(KeyCode.Escape))
+			// Goes back when Escape is let go, so the held key doesn't reach the main menu's quit.
+			if(Input.GetKeyUp(KeyCode.Escape))
 			{
 				menu1 = true;
 			}

@@ -110,7 +110,10 @@ namespace UnityEngine {
 	public static class Input {
 		/// <summary>The key held this frame, set by the host.</summary>
 		public static KeyCode? held;
+		/// <summary>The key let go this frame, set by the host.</summary>
+		public static KeyCode? released;
 		public static bool GetKey(KeyCode key) { return held == key; }
+		public static bool GetKeyUp(KeyCode key) { return released == key; }
 	}
 	public static class AudioListener {
 		public static float volume = 1;
