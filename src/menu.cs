@@ -29,8 +29,8 @@ public class menu : MonoBehaviour {
 	public Texture2D Water_Image;
 	public Texture2D City_Image;
 	/// <summary>
-	/// i and j start at 1 on every scene load, so the first press of a toggle always writes 2
-	/// (off), even when the saved value is already 2.
+	/// i and j follow the saved music and vibration values on every scene load: 2 when stored as
+	/// off, else 1, so the first press of a toggle turns the saved setting over.
 	/// </summary>
 	public int i=1;
 	public int j=1;
@@ -42,6 +42,8 @@ public class menu : MonoBehaviour {
 		// Only the exact string "true" counts as ads removed; a missing key reads as empty and
 		// keeps ads on.
 		isRemoveads = PlayerPrefs.GetString ("remove_ads");
+		i = PlayerPrefs.GetInt("music")==2 ? 2 : 1;
+		j = PlayerPrefs.GetInt("vibration")==2 ? 2 : 1;
 		// menu1 is always true inside Start, so this branch never runs here.
 		if((!menu1) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
 		{
