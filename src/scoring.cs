@@ -8,7 +8,7 @@ using ChartboostSDK;
 /// </summary>
 public class scoring : MonoBehaviour {
 	
-	private birdmotion velocity;
+	private birdmotion motion;
 	public static int score;
 	private int i;
 	public bool gameover = false;
@@ -65,7 +65,7 @@ public class scoring : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Looked up every frame because the collision handler sets gravity on it.
-		velocity = GetComponent<birdmotion>();
+		motion = GetComponent<birdmotion>();
 		
 		if (gameover && score > highscore) {      //  saving the highscore once the game is over
 			highscore = score;
@@ -200,7 +200,7 @@ public class scoring : MonoBehaviour {
 		if(coll.gameObject.tag == "Hurdle"|| coll.gameObject.tag == "extraObstacle")  //if the  bird hits an with obstacle 
 		{
 			gameover = true;           //   sets to true when game is over
-			velocity.gravity = new Vector3(0.0f,-9.8f,0.0f);     // gravity
+			motion.gravity = new Vector3(0.0f,-9.8f,0.0f);     // gravity
 			
 
 			coll.gameObject.audio.Play();                // sound of the hit obstacle is played
