@@ -14,7 +14,6 @@ public class scoring : MonoBehaviour {
 	public bool gameover = false;
 	private int highscore;
 	public static bool UpdateScore;
-	private int level;
 
 	/// <summary>
 	/// Seconds between gas drops; at 60, a round that lasts 3 minutes loses three gas levels.
@@ -131,7 +130,7 @@ public class scoring : MonoBehaviour {
 		// Pins the bird each physics step at the spot stored on the hit.
 		if(gameover)            // when the game is over position is frozen for giving an effect
 		{
-			transform.position = new Vector2(finalPosition.x,finalPosition.y);
+			transform.position = finalPosition;
 		}
 	}
 	void OnGUI (){
@@ -145,16 +144,15 @@ public class scoring : MonoBehaviour {
 			
 			GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), tex);     // displaying the end screen
 			GUI.TextField(new Rect(Screen.width/2,(int)((2.5)*Screen.height/9),300,Screen.height/5),""+highscore,endscreenStyle);  //  for displaying highscore at end screen
-			GUI.TextField(new Rect(Screen.width/2,(int)((5)*Screen.height/9),300,Screen.height/5),""+score,endscreenStyle);       //for displaying score at endscreen
+			GUI.TextField(new Rect(Screen.width/2,5*Screen.height/9,300,Screen.height/5),""+score,endscreenStyle);       //for displaying score at endscreen
 			                     
 				//button for replay
 		if( GUI.Button(new Rect((int)(0.8*Screen.width/9),(int)(6.5*Screen.height/9),Screen.width/4,Screen.height/7),"",mystyle))
 				{
-				level = Application.loadedLevel;     //  level equals current scene
-				Application.LoadLevel(level);        //  reloads the scene
+				Application.LoadLevel(Application.loadedLevel);        //  reloads the scene
 				}
 			// button for mainmenu
-				if(GUI.Button(new Rect((int)(6*Screen.width/9),(int)(6.5*Screen.height/9),Screen.width/4,Screen.height/7),"",mystyle))
+				if(GUI.Button(new Rect(6*Screen.width/9,(int)(6.5*Screen.height/9),Screen.width/4,Screen.height/7),"",mystyle))
 					{
 					Application.LoadLevel(0);   // loads the first scene
 					}
