@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Main menu drawn with immediate-mode GUI. While menu1 is true it shows play, quit and remove-ads
+/// Main menu drawn with immediate-mode GUI. While mainMenuShown is true it shows play, quit and remove-ads
 /// buttons; once play is pressed it shows five full-width world banners instead.
 /// </summary>
 public class menu : MonoBehaviour {
@@ -21,7 +21,7 @@ public class menu : MonoBehaviour {
 	/// </summary>
 	static int vib_on;
 	static int music_on;
-	bool menu1 =true;
+	bool mainMenuShown =true;
 	public static string isRemoveads=string.Empty;
 	public Texture2D ForestImage;
 	public Texture2D Egypt_Image;
@@ -44,8 +44,8 @@ public class menu : MonoBehaviour {
 		isRemoveads = PlayerPrefs.GetString ("remove_ads");
 		i = PlayerPrefs.GetInt("music")==2 ? 2 : 1;
 		j = PlayerPrefs.GetInt("vibration")==2 ? 2 : 1;
-		// menu1 is always true inside Start, so this branch never runs here.
-		if((!menu1) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
+		// mainMenuShown is always true inside Start, so this branch never runs here.
+		if((!mainMenuShown) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
 		{
 			UnlockText.enabled=false;
 		}
@@ -57,7 +57,7 @@ public class menu : MonoBehaviour {
 	void Update()
 	{
 		UnlockText.fontSize = Screen.height/15;
-		if((!menu1) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
+		if((!mainMenuShown) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
 		{
 			UnlockText.enabled=false;
 		}
@@ -123,7 +123,7 @@ public class menu : MonoBehaviour {
 				i--;
 			}
 		}
-		if(menu1)
+		if(mainMenuShown)
 		{
 			mystyle.fontSize = Screen.width / 21;
 			mystyleC.fontSize = Screen.width / 21; 
@@ -135,7 +135,7 @@ public class menu : MonoBehaviour {
 				// Every play path stores mode 1 before the world list or a level opens.
 				PlayerPrefs.SetInt("mode",1);
 				mystyle.normal.textColor = Color.black;
-				menu1=false;
+				mainMenuShown=false;
 			}
 			if(GUI.Button (new Rect((5f*Screen.width)/7f, (3 * Screen.height)/9, (2* Screen.width)/7, (Screen.height/7)), string.Empty, mystyleQ))
 			{
@@ -205,7 +205,7 @@ public class menu : MonoBehaviour {
 			// Goes back when Escape is let go, so the held key doesn't reach the main menu's quit.
 			if(Input.GetKeyUp(KeyCode.Escape))
 			{
-				menu1 = true;
+				mainMenuShown = true;
 			}
 		}
 		
