@@ -29,11 +29,11 @@ public class menu : MonoBehaviour {
 	public Texture2D Water_Image;
 	public Texture2D City_Image;
 	/// <summary>
-	/// i and j follow the saved music and vibration values on every scene load: 2 when stored as
-	/// off, else 1, so the first press of a toggle turns the saved setting over.
+	/// musicState and vibrationState follow the saved music and vibration values on every scene
+	/// load: 2 when stored as off, else 1, so the first press of a toggle turns the saved setting over.
 	/// </summary>
-	public int i=1;
-	public int j=1;
+	public int musicState=1;
+	public int vibrationState=1;
 	void Start()
 	{
 		UnlockText = (GUIText)GameObject.FindGameObjectWithTag("UnlockLabel").GetComponent("GUIText");
@@ -42,8 +42,8 @@ public class menu : MonoBehaviour {
 		// Only the exact string "true" counts as ads removed; a missing key reads as empty and
 		// keeps ads on.
 		isRemoveads = PlayerPrefs.GetString ("remove_ads");
-		i = PlayerPrefs.GetInt("music")==2 ? 2 : 1;
-		j = PlayerPrefs.GetInt("vibration")==2 ? 2 : 1;
+		musicState = PlayerPrefs.GetInt("music")==2 ? 2 : 1;
+		vibrationState = PlayerPrefs.GetInt("vibration")==2 ? 2 : 1;
 		// mainMenuShown is always true inside Start, so this branch never runs here.
 		if((!mainMenuShown) && Application.loadedLevel == 0 && PlayerPrefs.GetInt("unlock_level")== 1)
 		{
@@ -86,41 +86,41 @@ public class menu : MonoBehaviour {
 		if(GUI.Button (new Rect((17*Screen.width/20),2, Screen.width/20 , 2*Screen.height/20), string.Empty, myStyle4))
 		{
 			PlayClickSound();	
-			if(j==1)
+			if(vibrationState==1)
 			{
 				vib_on=2;
 				PlayerPrefs.SetInt("vibration",vib_on);
-				j++;
+				vibrationState++;
 				myStyle4.normal.background = ima3;
 
 			}
-			else if(j==2)
+			else if(vibrationState==2)
 			{
 				vib_on=1;
 				PlayerPrefs.SetInt("vibration",vib_on);
 				myStyle4.normal.background = ima2;
-				j--;
+				vibrationState--;
 			}
 		}
 		if(GUI.Button (new Rect((15*Screen.width/20),2, Screen.width/20 , 2*Screen.height/20), string.Empty, myStyle3))
 		{
 			PlayClickSound();
-			if(i==1)
+			if(musicState==1)
 			{
 				music_on=2;
 				PlayerPrefs.SetInt("music",music_on);
 				AudioListener.volume = 0;
-				i++;
+				musicState++;
 				myStyle3.normal.background = ima;
 
 			}
-			else if(i==2)
+			else if(musicState==2)
 			{
 				music_on=1;
 				PlayerPrefs.SetInt("music",music_on);
 				myStyle3.normal.background = ima1;
 				AudioListener.volume = 1;
-				i--;
+				musicState--;
 			}
 		}
 		if(mainMenuShown)
