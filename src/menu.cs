@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// Main menu drawn with immediate-mode GUI. While mainMenuShown is true it shows play, quit and remove-ads
-/// buttons; once play is pressed it shows five full-width world banners instead.
+/// Main menu drawn with immediate-mode GUI. While mainMenuShown is true it shows play, quit and
+/// remove-ads buttons; once play is pressed it shows five full-width world banners instead.
 /// </summary>
 public class menu : MonoBehaviour {
 	public GUIText UnlockText;
